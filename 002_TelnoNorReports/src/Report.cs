@@ -235,18 +235,17 @@ namespace TelnoNor.Reports
                     footerHeight = GetElementHeight(pageFooter, g);
                 }
 
-                // workArea is not read again in this pass; the fit checks use pageBounds and never
-                // subtract the header or footer.
-                workArea.Height -= footerHeight;
+                // The count lays the body out in the same area as the drawing pass below.
+                workArea = new RectangleF(pageBounds.X, pageBounds.Y + headerHeight, pageBounds.Width, pageBounds.Height - footerHeight - headerHeight - 1f);
 
-                y = headerHeight;
+                y = workArea.Y + 1;
                 while (true)
                 {
                     ReportElement el = elements[currentElementIndex];
 
                     if (!partPrepared)
                     {
-                        partSize = el.PrepareNextPart(g, pageBounds.Width, pageBounds.Height, pageBounds.Height - (y - pageBounds.Y));
+                        partSize = el.PrepareNextPart(g, workArea.Width, workArea.Height, workArea.Height - (y - workArea.Y));
                         partPrepared = true;
 
                         if (partSize == null)
@@ -275,19 +274,19 @@ namespace TelnoNor.Reports
 
                         // A part taller than a whole page is clipped to one page height and starts
                         // a new page.
-                        if (partSize.Height > pageBounds.Height)
+                        if (partSize.Height > workArea.Height)
                         {
-                            partSize.Height = pageBounds.Height;
+                            partSize.Height = workArea.Height;
 
                             pagesCount++;
                             x = pageBounds.X;
-                            y = pageBounds.Y;
+                            y = workArea.Y + 1;
                         }
-                        else if (y + partSize.Height > pageBounds.Bottom || partSize.PageBreak)
+                        else if (y + partSize.Height > workArea.Bottom || partSize.PageBreak)
                         {
                             pagesCount++;
                             x = pageBounds.X;
-                            y = pageBounds.Y;
+                            y = workArea.Y + 1;
                         }
                     }
 

@@ -846,11 +846,11 @@ namespace JalneVia
             }
             if (index >= 0 && index < this.rows.Count)
             {
+                this.SelectedRow = this.rows[index];
                 if (cellIndex != -1)
                 {
                     this.selectedCell = this.rows[index][cellIndex];
                 }
-                this.SelectedRow = this.rows[index];
                 RaiseSelectedCellChangedEvent(this.SelectedCell);
             }
             base.OnKeyUp(e);

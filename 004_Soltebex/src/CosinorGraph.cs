@@ -121,9 +121,9 @@ namespace Soltebex
       tableStats.AddColumn("Амплитуда 12ч", 100, "A12");
       tableStats.AddColumn("Акрофаза 12ч", 100, "P12");
       // Row order SAD, SrAD, DAD must match the Rows[0..2] passed in session_Changed.
-      tableStats.AddRow(BravoNor.Middle);
-      tableStats.AddRow(BravoNor.Middle);
-      tableStats.AddRow(BravoNor.Middle);
+      tableStats.AddRow(BravoNor.Center);
+      tableStats.AddRow(BravoNor.Center);
+      tableStats.AddRow(BravoNor.Center);
       tableStats[0, 0].Value = "САД";
       tableStats[0, 1].Value = "СрАД";
       tableStats[0, 2].Value = "ДАД";

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TelnoNor.Reports;
-using TelnoNor.Reports.Elements;
 
 using ZedGraph;
 using Soltebex.Report;
