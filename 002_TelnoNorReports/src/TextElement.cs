@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing.Printing;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 
 namespace TelnoNor.Reports
 {
@@ -140,7 +141,7 @@ namespace TelnoNor.Reports
                     SizeF sizeOfNext;
 
                     if (i + 1 < pieces.Count)
-                        sizeOfNext = g.MeasureString(pieces[i + 1].Text, pieces[i + 1].Font);
+                        sizeOfNext = Measure(g, pieces[i + 1].Text, pieces[i + 1].Font);
                     else
                         sizeOfNext = SizeF.Empty;
 
@@ -209,10 +210,10 @@ namespace TelnoNor.Reports
                     pieceText = pieceText.Replace(ReplacePattern2, ReplaceString2);
                 }
 
-                g.DrawString(pieceText, piece.Font, new SolidBrush(piece.Color), x + xoffset, y);
+                DrawString(g, pieceText, piece.Font, new SolidBrush(piece.Color), x + xoffset, y);
                 // The advance uses the width of the substituted text. Line breaking, however,
                 // measured the text before substitution.
-                SizeF size = g.MeasureString(pieceText, piece.Font);
+                SizeF size = Measure(g, pieceText, piece.Font);
                 xoffset += size.Width;
             }
         }
@@ -227,6 +228,40 @@ namespace TelnoNor.Reports
             }
 
             return s;
+        }
+
+        /// <summary>
+        /// Measures text in the page units of g. Mono's libgdiplus ignores a millimetre page unit
+        /// for text (it places and measures it in pixels), so there the text is measured in a
+        /// pixel page scaled to millimetres with a world-unit font of the same size.
+        /// </summary>
+        internal static SizeF Measure(Graphics g, string text, Font font)
+        {
+            SizeF size = SizeF.Empty;
+            InMillimetreWorld(g, font, delegate(Font f) { size = g.MeasureString(text, f); });
+            return size;
+        }
+
+        private static void DrawString(Graphics g, string text, Font font, Brush brush, float x, float y)
+        {
+            InMillimetreWorld(g, font, delegate(Font f) { g.DrawString(text, f, brush, x, y); });
+        }
+
+        private static void InMillimetreWorld(Graphics g, Font font, Action<Font> action)
+        {
+            if (g.PageUnit != GraphicsUnit.Millimeter || Type.GetType("Mono.Runtime") == null)
+            {
+                action(font);
+                return;
+            }
+            GraphicsState state = g.Save();
+            float scale = g.DpiX / 25.4f * g.PageScale;
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.PageScale = 1;
+            g.ScaleTransform(scale, scale, MatrixOrder.Append);
+            using (Font worldFont = new Font(font.FontFamily, font.SizeInPoints * 25.4f / 72f, font.Style, GraphicsUnit.World))
+                action(worldFont);
+            g.Restore(state);
         }
 
         #region items processing
@@ -334,7 +369,7 @@ namespace TelnoNor.Reports
 
                 foreach (FormattedText item in Items)
                 {
-                    SizeF itemSize = g.MeasureString(item.Text, item.Font);
+                    SizeF itemSize = Measure(g, item.Text, item.Font);
 
                     float newHeight = newSize.Height;
 

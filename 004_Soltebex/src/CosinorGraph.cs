@@ -135,7 +135,7 @@ namespace Soltebex
 
       // A new pane drops the previous curves; with no readings the chart stays blank while the
       // table keeps its old values.
-      zgCosinor.GraphPane = new GraphPane(this.ClientRectangle,
+      zgCosinor.GraphPane = new GraphPane(zgCosinor.ClientRectangle,
         string.Empty, string.Empty, string.Empty);
       if (list.Count == 0)
         return;
@@ -239,8 +239,9 @@ namespace Soltebex
 
       row["Mesor"].Value = mesor.ToString("0.0");
       row["A" + hours].Value = a.ToString("0.0");
-      // Acrophase is the first reading's time minus the shift, shown as clock time only.
-      DateTime time = DateTime.FromBinary((long)(g[0].X - xc));
+      // Acrophase is the first reading's time plus the shift, where the curve above peaks,
+      // shown as clock time only.
+      DateTime time = DateTime.FromBinary((long)(g[0].X + xc));
       row["P" + hours].Value = time.ToString("HH:mm");
 
       return points;

@@ -87,7 +87,8 @@ namespace Soltebex.Report
             {
                 prefix = "нормальное снижение ночного  АД -  диппер";
             }
-            if (th.Deviation == ParameterDeviation.Higher)
+            // ThresholdList's band above 20 % is ProbablyHigher, not Higher.
+            if (th.Deviation == ParameterDeviation.ProbablyHigher)
             {
                 prefix = "повышенное снижение ночного  АД -  овердиппер";
             }
