@@ -30,20 +30,6 @@ namespace Soltebex
 		private List<HypotensionThresholdList> hypotensionThresholdTemplates = new List<HypotensionThresholdList>();
 
 		/// <summary>
-		/// Конструктор настроек по умолчанию: по одному стандартному шаблону порогов.
-		/// </summary>
-		public Settings()
-		{
-			ThresholdList thresholds = new ThresholdList();
-			thresholds.Name = "Стандартный";
-			this.thresholdTemplates.Add(thresholds);
-
-			HypotensionThresholdList hypotension = new HypotensionThresholdList();
-			hypotension.Name = "Стандартный";
-			this.hypotensionThresholdTemplates.Add(hypotension);
-		}
-
-		/// <summary>
 		/// Читает настройки из файла; если файла нет или он не читается - настройки по умолчанию.
 		/// </summary>
 		public static Settings Load(string path)

@@ -119,8 +119,9 @@ namespace Soltebex.Controls
             session.DropDADMin = (int)numMinDAD.Value;
             session.DropDADMax = (int)numMaxDAD.Value;
 
-            session.Thresholds = thresholds;
-            session.HypotensionThresholds = hypotensionThresholds;
+            // Copies, so that later edits in the editor stay out of the session until the next Save.
+            session.Thresholds = thresholds.Clone();
+            session.HypotensionThresholds = hypotensionThresholds.Clone();
 
             session.ReleaseUpdate();
             changed = false;
