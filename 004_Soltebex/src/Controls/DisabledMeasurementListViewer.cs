@@ -121,6 +121,8 @@ namespace Soltebex.Controls {
       // Selecting the first row gives the buttons and double-click a selected row to act on.
       if (dgMeasurements.Rows.Count>0) {
         dgMeasurements.SelectedRow = dgMeasurements.Rows[0];
+        // Setting SelectedRow raises no event, so the Restore button is set for the new row here.
+        dgMeasurements_SelectedCellChanged(dgMeasurements, null);
       }
     }
 
