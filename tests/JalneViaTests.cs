@@ -85,8 +85,9 @@ namespace Soltebex.Tests
             grid.Press(Keys.Down);
             Assert.Same(grid.Rows[2], grid.SelectedRow);
             Assert.Equal(2, events.Count);
+            // The arrow keys keep the selected column.
+            Assert.Same(grid[1, 2], events[1]);
             Assert.Same(grid.SelectedCell, events[1]);
-            Assert.Contains(events[1], grid.Rows[2].Cells);
 
             // Up from the first row moves nowhere and raises nothing.
             grid.SelectedRow = grid.Rows[0];

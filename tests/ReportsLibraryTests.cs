@@ -108,8 +108,10 @@ namespace Soltebex.Tests
         {
             Printer printer = new Printer();
             Report report = ReportWithHeader("Страница %PAGE_NUMBER из %PAGES_COUNT");
+            // Two boxes would fit a page without the header, one fits beside it: the count must
+            // allow for the header as the drawing does.
             for (int i = 0; i < 3; i++)
-                report.AddElement(new Box(printer, "b" + i, 200));
+                report.AddElement(new Box(printer, "b" + i, 137));
 
             // The bitmaps hold the header; the boxes draw nothing.
             List<Bitmap> pages = printer.Print(report, 800, 120);
