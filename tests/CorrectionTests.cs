@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Soltebex.Controls;
@@ -110,7 +111,10 @@ namespace Soltebex.Tests
             // Edits after Save stay out of the session, and Undo brings the saved values back.
             Set(editor, "numSADCorrection", 10);
             Set(before, "numManualSAD1", 90);
+            ((ThresholdList)typeof(CorrectionEditor).GetField("thresholds", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(editor)).Name = "edited";
             Assert.Equal(125, session.BeforeControlMeasures.Measurements[0].Manual.Sad);
+            Assert.Equal(name, session.Thresholds.Name);
             Click(editor, "btnUndo");
             Assert.Equal(5, Get(editor, "numSADCorrection"));
             Assert.Equal(125, Get(before, "numManualSAD1"));

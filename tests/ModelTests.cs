@@ -45,6 +45,11 @@ namespace Soltebex.Tests
 
             Call(disabled, "btnRestore_Click");
             Assert.Equal(new[] { 1, 2, 3 }, Enabled(s));
+
+            // A device error heading the refilled list cannot be restored.
+            s.FindMeasurement(1).Error = (MeasureError)0x51;
+            Assert.False(((System.Windows.Forms.Button)typeof(DisabledMeasurementListViewer)
+                .GetField("btnRestore", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(disabled)).Enabled);
         }
 
         [Fact]

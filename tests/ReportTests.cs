@@ -110,6 +110,15 @@ namespace Soltebex.Tests
 
             Assert.Equal(15, a, 0);
             Assert.InRange(TimeSpan.FromTicks((long)xc).TotalMinutes, 175, 185);
+
+            // The view's table gives the acrophase where the curve peaks, 3 h after the start.
+            using (CosinorGraph view = new CosinorGraph())
+            {
+                view.Session = Session(start, readings);
+                JalneVia.PADataTable table = (JalneVia.PADataTable)typeof(CosinorGraph)
+                    .GetField("tableStats", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                Assert.InRange(TimeSpan.Parse((string)table.Rows[0]["P24"].Value).TotalMinutes, 13 * 60 - 5, 13 * 60 + 5);
+            }
         }
 
         [Fact]
