@@ -79,6 +79,23 @@ namespace Soltebex.Tests
                 Assert.Same(session.Days[1], form.enabledMeasurementListViewer.SelectedDay);
                 Assert.Same(session.Days[1], form.cosinorGraph.SelectedDay);
 
+                // The conclusion button (and Program's showconclusion) opens the conclusion editor.
+                bool opened = false;
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                        if (f is Soltebex.Forms.ConclusionEditorForm)
+                        {
+                            opened = true;
+                            f.Close();
+                        }
+                };
+                timer.Start();
+                form.tlbConclusion_Click(form, EventArgs.Empty);
+                timer.Dispose();
+                Assert.True(opened);
+
                 // A change of the session is written to the patient file when the window closes.
                 session.Conclusion = "Норма";
                 form.Close();
