@@ -137,28 +137,38 @@ namespace Soltebex.Tests
             settings.PrintCosinorAnalysis = settings.PrintBMPGraph = settings.PrintConclusion = true;
             ReportDialog dialog = new ReportDialog(new Patient("p.xml"), s);
 
-            // OK in the print dialog; the preview hands over its document and closes, with any
-            // "no printer" message box.
+            // OK in the print dialog, pressed as a user does, and in any "no printer" message
+            // box; the preview hands over its document and closes once it has printed the
+            // document through a preview controller.
             PrintDocument document = null;
+            int ticks = 0;
             Timer timer = new Timer();
             timer.Interval = 200;
             timer.Tick += delegate
             {
+                ticks++;
                 foreach (Form f in new ArrayList(Application.OpenForms))
                 {
                     if (f is PrintPreviewDialog)
                     {
                         document = ((PrintPreviewDialog)f).Document;
-                        f.Close();
+                        if (document.PrintController.IsPreview || ticks > 50)
+                            f.Close();
                     }
                     else if (f != dialog && f.Visible)
-                        f.DialogResult = DialogResult.OK;
+                    {
+                        if (f.AcceptButton != null)
+                            f.AcceptButton.PerformClick();
+                        else
+                            f.DialogResult = DialogResult.OK;
+                    }
                 }
             };
             timer.Start();
             typeof(ReportDialog).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(dialog, new object[] { null, EventArgs.Empty });
             timer.Dispose();
+            Assert.True(document.PrintController.IsPreview);
 
             // Lays the pages out on a bitmap as a printer would. Page 1: patient and day 1,
             // then the cosinor of day 1, day 2, the cosinor of day 2, the chart and conclusion.

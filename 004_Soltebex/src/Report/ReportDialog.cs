@@ -217,9 +217,14 @@ namespace Soltebex.Report
             // and the document is disposed after the preview.
             using (PrintDocument pd = new PrintDocument()) {
                 using (PrintDialog dlg = new PrintDialog()) {
+                    PrintController controller = pd.PrintController;
                     dlg.Document = pd;
                     dlg.UseEXDialog = true;
                     if (dlg.ShowDialog() == DialogResult.OK) {
+                        // Mono's PrintDialog wraps the document's controller for printing, and
+                        // Mono's preview then prints with that wrapper to the printer instead of
+                        // previewing; the preview gets the controller it had before the dialog.
+                        pd.PrintController = controller;
                         using (PrintPreviewDialog ppd = new PrintPreviewDialog()) {
                             ppd.Document = pd;
                             report.InitializePrint(pd);
