@@ -104,6 +104,32 @@ namespace Soltebex.Tests
         }
 
         [Fact]
+        public void ReportTabFollowsTheMeasurementSelectedInTheList()
+        {
+            Patient patient = Patient.FromFile(WritePatientFile());
+            MonitoringSession session = patient.Sessions[0];
+            using (MainForm form = new MainForm(patient, session))
+            {
+                form.Show();
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((ComboBox)typeof(Soltebex.Controls.ReportViewer).GetField("cmbReportType", flags).GetValue(form.reportViewer)).SelectedIndex = 3;
+                // The window turns on the frame around the step clicked in the pulsation graph.
+                Assert.True(form.pulsationsGraph.DrawSelectedStageFrame);
+
+                // The arrow key moves to a row of the second day: the morning block is rebuilt for that day.
+                form.cmbDay.SelectedIndex = 2;
+                JalneVia.PADataTable grid = (JalneVia.PADataTable)typeof(Soltebex.Controls.EnabledMeasurementListViewer)
+                    .GetField("dgMeasurements", flags).GetValue(form.enabledMeasurementListViewer);
+                grid.SelectedRow = grid.Rows[0];
+                typeof(JalneVia.PADataTable).GetMethod("OnKeyUp", flags).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+                Assert.Same(session.Days[1], session.ActiveDay);
+                var shown = (TelnoNor.Reports.ElementsContainer)typeof(Soltebex.Controls.ReportViewer).GetField("element", flags).GetValue(form.reportViewer);
+                Assert.Equal(new Soltebex.Report.MorningDynamicReportBlock(session, session.Days[1]).Elements[0].ToString(), shown.Elements[0].ToString());
+                Assert.False((bool)typeof(MainForm).GetField("sessionChanged", flags).GetValue(form));
+            }
+        }
+
+        [Fact]
         public void ImportWizardGoesPatientFileImportAndRefusesEmptyChoices()
         {
             string path = WritePatientFile();

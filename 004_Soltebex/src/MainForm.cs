@@ -56,6 +56,8 @@ namespace Soltebex
             cosinorGraph.SelectedDay = null;
             enabledMeasurementListViewer.Session = session;
             pulsationsGraph.Session = session;
+            // The graph's frame around the clicked step reads the session, so it is drawn only with one.
+            pulsationsGraph.DrawSelectedStageFrame = session != null;
             bellGraph.Session = session;
             disabledMeasurementListViewer.Session = session;
             correctionEditor.Session = session;

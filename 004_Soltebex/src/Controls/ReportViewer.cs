@@ -35,11 +35,14 @@ namespace Soltebex.Controls
 					// Detach from the old session first, or it would keep rebuilding this view
 					// after being replaced.
 					session.Changed -= session_Changed;
+					session.ActiveMeasurementChanged -= session_Changed;
 				}
 				session = value;
 				if (session != null)
 				{
 					session.Changed += session_Changed;
+					// The block shows the active measurement's day, so a new selection rebuilds it.
+					session.ActiveMeasurementChanged += session_Changed;
 					CreateElement();
 				}
 				else
