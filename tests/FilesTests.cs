@@ -92,6 +92,9 @@ namespace Soltebex.Tests
             Assert.Equal(new DateTime(2012, 3, 4, 9, 30, 0), r.DateTime);
             Assert.Equal(Cuff.ChildBig, r.Cuff);
             Assert.Equal("Петров", r.Diagnostic);
+            // The drop-limit rejection is recomputed after reading, not frozen: 250-5 = 245 > 220.
+            r.DropSADMax = 255;
+            Assert.Contains(r.FindMeasurement(6), r.GetMeasures(null, DayTime.Round));
         }
 
         [Fact]

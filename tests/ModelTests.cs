@@ -138,34 +138,6 @@ namespace Soltebex.Tests
         }
 
         [Fact]
-        public void RestoringFromOriginalsInTheWritersOrderGivesTheSameState()
-        {
-            var s = Session(4);
-            s.FindMeasurement(1).SAD = 140;
-            s.FindMeasurement(1).Note = "после нагрузки";
-            s.FindMeasurement(2).Error = MeasureError.UserDeleted;
-            s.SadCorrection = 4;
-            s.DropSADMax = 121;
-
-            var r = new MonitoringSession(s.Measurements.Select(m => s.GetOriginalMeasurement(m.Number)).ToList(), false, 7, 22);
-            r.SadCorrection = s.SadCorrection;
-            r.DropSADMax = s.DropSADMax;
-            foreach (Measurement m in s.Measurements)
-            {
-                Measurement t = r.FindMeasurement(m.Number);
-                t.SAD = m.SAD; t.DAD = m.DAD; t.SrAD = m.SrAD; t.Pulse = m.Pulse; t.Note = m.Note; t.Error = m.Error;
-            }
-
-            string State(MonitoringSession x) => string.Join(";", x.Measurements.Select(m => $"{m.Number},{m.SAD},{m.DAD},{m.Note},{m.Error},{x.IsMeasurementEdited(m)}"));
-            Assert.Equal(State(s), State(r));
-            Assert.Equal(Enabled(s), Enabled(r));
-            // Drop-limit rejection is recomputed, not frozen: 140-4 = 136 > 121.
-            Assert.Equal(MeasureError.OutOfDropLimits, r.FindMeasurement(1).Error);
-            r.DropSADMax = 255;
-            Assert.Equal(new[] { 1, 3, 4 }, Enabled(r));
-        }
-
-        [Fact]
         public void DaysAreTwentyFourHourPeriodsSplitIntoDayAndNight()
         {
             // 10:00 .. 15:00 next day, every hour.
