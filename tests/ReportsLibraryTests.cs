@@ -183,7 +183,7 @@ namespace Soltebex.Tests
         }
 
         [Fact]
-        public void TextWrapsWithinWidthAndBreaksAtNewline()
+        public void TextWrapsWithinWidthAndBreaksAtNewlineAndImageFitsTheWidth()
         {
             const string words = "alpha beta gamma delta epsilon zeta eta theta iota kappa";
             int lines, wideInk, ink, right;
@@ -199,6 +199,12 @@ namespace Soltebex.Tests
 
             Lay("alpha\nbeta", Align.Left, 690, out lines);
             Assert.Equal(2, lines);
+
+            // A 4:1 image, not portrait, given a large free height still fits the 190 mm width.
+            ImageElement image = new ImageElement(new Bitmap(400, 100));
+            image.Reset();
+            using (Graphics g = Graphics.FromImage(new Bitmap(1, 1)))
+                Assert.Equal(47.5, image.PrepareNextPart(g, 190, 277, 200).Height, 1);
         }
     }
 }

@@ -65,10 +65,15 @@ namespace TelnoNor.Reports
                 else
                 {
                     // Otherwise the image fills the remaining free height and the width follows
-                    // the ratio, so it can end up wider than maxWidth.
+                    // the ratio; an image that would come out wider than maxWidth is fitted to it.
                     float height =freeHeight;
                     w = height * ratio;
                     h = height;
+                    if (w > maxWidth)
+                    {
+                        w = maxWidth;
+                        h = maxWidth / ratio;
+                    }
                 }
 
                 first = false;

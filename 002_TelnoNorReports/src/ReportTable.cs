@@ -428,7 +428,6 @@ namespace TelnoNor.Reports
         public override void DrawCurrentPart(Graphics g, float x, float y)
         {
             float linewidth = 0.1f;
-            // The pen and brushes are created for each part and never disposed.
             Pen pen = new Pen(Color.Black, linewidth);
 
             float cx = 0f;
@@ -445,7 +444,8 @@ namespace TelnoNor.Reports
                     float width = columns.GetColumnWidth(i);
                         
                     //back
-                    g.FillRectangle(new SolidBrush(col.BackColor), x + cx + linewidth, y + linewidth, width - linewidth * 2, headersHeight - linewidth * 2);
+                    using (SolidBrush back = new SolidBrush(col.BackColor))
+                        g.FillRectangle(back, x + cx + linewidth, y + linewidth, width - linewidth * 2, headersHeight - linewidth * 2);
 
                     //rect
                     g.DrawRectangle(pen, x + cx, y, width, headersHeight);
@@ -481,7 +481,8 @@ namespace TelnoNor.Reports
                     float width = row.GetCellWidth(i);
                     
                     //back
-                    g.FillRectangle(new SolidBrush(row.BackColor), x + linewidth + cx, y + linewidth, width - linewidth * 2, row.Height - linewidth * 2);
+                    using (SolidBrush back = new SolidBrush(row.BackColor))
+                        g.FillRectangle(back, x + linewidth + cx, y + linewidth, width - linewidth * 2, row.Height - linewidth * 2);
 
                     //rect
                     g.DrawRectangle(pen, x + cx, y, width, row.Height);
@@ -513,6 +514,7 @@ namespace TelnoNor.Reports
                     i += row.GetMergedCellsCount(i);
                 }
             }
+            pen.Dispose();
         }
 
         /// <summary>

@@ -43,8 +43,8 @@ namespace TelnoNor.Reports
 
         public override void DrawCurrentPart(Graphics g, float x, float y)
         {
-            // The brush is created for each draw and never disposed.
-            g.FillRectangle(new SolidBrush(backColor), x, y, width, height);
+            using (SolidBrush brush = new SolidBrush(backColor))
+                g.FillRectangle(brush, x, y, width, height);
         }
 
         public override void Reset()
