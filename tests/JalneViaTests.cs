@@ -94,6 +94,11 @@ namespace Soltebex.Tests
             grid.Press(Keys.Up);
             Assert.Same(grid.Rows[0], grid.SelectedRow);
             Assert.Equal(2, events.Count);
+
+            // A hidden column takes no room: the first 100 px now show column 1.
+            grid.Columns[0].Visible = false;
+            grid.Click(0, 0);
+            Assert.Same(grid[1, 0], grid.SelectedCell);
         }
 
         [Fact]

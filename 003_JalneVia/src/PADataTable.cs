@@ -281,6 +281,7 @@ namespace JalneVia
             Graphics g = this.CreateGraphics();
             this.scaleX = g.DpiX / 96;
             this.scaleY = g.DpiY / 96;
+            g.Dispose();
         }
 
 
@@ -384,7 +385,7 @@ namespace JalneVia
 
             if ((this.rows.Count + titleCount) * this.rowHeight > this.ClientSize.Height)
             {
-                this.vScroll.LargeChange = (int)(this.rows.Count / 4f);
+                this.vScroll.LargeChange = this.ClientSize.Height / this.rowHeight;
                 this.vScroll.Maximum = this.rows.Count - this.ClientSize.Height / this.rowHeight + this.vScroll.LargeChange;
                 this.vScroll.Visible = true;
             }
@@ -424,13 +425,15 @@ namespace JalneVia
 
         /// <summary>
         /// Hit-tests against the selected row's merge layout, so it expects selectedRow to be set
-        /// first, as MouseUp does. Points lying exactly on a border return -1.
+        /// first, as MouseUp does. Points lying exactly on a border return -1. Hidden columns take
+        /// no width, as in OnPaint.
         /// </summary>
         private int GetColumnIndex(int controlX)
         {
             float x = 0;
             for (int i = 0; i < this.columns.Count; i++)
             {
+                if (!this.columns[i].Visible) continue;
                 float width = this.selectedRow.GetCellWidth(i) * this.scaleX;
                 int mergedCnt = this.selectedRow.GetMergedCellsCount(i);
                 if (controlX > x && controlX < x + width)
@@ -636,6 +639,10 @@ namespace JalneVia
             }
             if (rowCount == 0)
             {
+                textBrush.Dispose();
+                titleBackBrush.Dispose();
+                backBrush.Dispose();
+                alternateBackBrush.Dispose();
                 return;
             }
 
@@ -688,6 +695,7 @@ namespace JalneVia
                         // overrides both. A selected read-only row is highlighted across its full
                         // width.
                         Brush bkBrush = backBrush;
+                        SolidBrush rowBackBrush = null;
                         Brush ftBrush = textBrush;
                         if (this.alternateRowsLight == true)
                         {
@@ -702,7 +710,8 @@ namespace JalneVia
                         }
                         if (row.BackColor != this.BackColor)
                         {
-                            bkBrush = new SolidBrush(row.BackColor);
+                            rowBackBrush = new SolidBrush(row.BackColor);
+                            bkBrush = rowBackBrush;
                         }
                         if (cell == this.selectedCell)
                         {
@@ -717,12 +726,17 @@ namespace JalneVia
                         e.Graphics.FillRectangle(bkBrush, x, y, width, rowHeight);
                         e.Graphics.DrawRectangle(Pens.Black, x, y, width, rowHeight);
                         e.Graphics.DrawString(text, this.Font, ftBrush, textX, textY);
+                        if (rowBackBrush != null) rowBackBrush.Dispose();
                         x += width;
                         i += mergedCnt;
                     }
                 }
                 y += rowHeight;
             }
+            textBrush.Dispose();
+            titleBackBrush.Dispose();
+            backBrush.Dispose();
+            alternateBackBrush.Dispose();
         }
 
         private bool displayTitle;

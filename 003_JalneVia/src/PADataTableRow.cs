@@ -81,7 +81,8 @@ namespace JalneVia
 
         /// <summary>
         /// Sums the widths of the spans before index, skipping the cells each span absorbed.
-        /// Example: widths 50, 60, 70 with cell 0 merged give 110 for index 2.
+        /// Example: widths 50, 60, 70 with cell 0 merged give 110 for index 2. Hidden columns take
+        /// no width, as in the table's OnPaint.
         /// </summary>
         internal int GetCellX(int index)
         {
@@ -89,7 +90,8 @@ namespace JalneVia
             int ret = 0;
             for (int i = 0; i < index; i += GetMergedCellsCount(i), i++)
             {
-                ret += GetCellWidth(i);
+                if (this.columns[i].Visible)
+                    ret += GetCellWidth(i);
             }
             return ret;
         }
