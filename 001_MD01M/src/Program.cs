@@ -130,6 +130,10 @@ namespace MD01M
                 // here.
                 throw new WriteFileException(ex.Message, outFileName);
             }
+            finally
+            {
+                device.Dispose();
+            }
 
             return 0;
         }
