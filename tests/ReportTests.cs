@@ -90,6 +90,11 @@ namespace Soltebex.Tests
             NightDynamicReportBlock block = new NightDynamicReportBlock(s, s.Days[0]);
 
             Assert.Contains("овердиппер", Cell(block, 1, 1));
+
+            // Night readings alone give no drop.
+            s = Session(new DateTime(2024, 3, 1, 23, 0, 0), new[] { 0, 150, 90 }, new[] { 4, 110, 60 });
+            block = new NightDynamicReportBlock(s, s.Days[0]);
+            Assert.Equal("недостаточно измерений", Cell(block, 1, 1));
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace Soltebex.Tests
             Directory.Delete(dir, true);
         }
 
-        /// <summary>A patient file holding one session of readings every 30 min over 26 hours.</summary>
+        /// <summary>A patient file holding one session of readings every 30 min over 26 hours; the first has two pulsation steps.</summary>
         private string WritePatientFile()
         {
             DateTime start = new DateTime(2024, 3, 5, 10, 0, 0);
@@ -40,6 +40,8 @@ namespace Soltebex.Tests
                     Pulse = 70
                 });
             }
+            for (int s = 0; s < 2; s++)
+                list[0].PulsationsStages.Add(new PulsationsStage { Gain = 1, Thr = 10, OSC = new byte[] { 5, 6, 7 }, Pressure = 150 - 10 * s });
             MonitoringSession session = new MonitoringSession(list, false, 7, 23);
             session.DateTime = start;
             string path = Path.Combine(dir, "patient.xml");
@@ -115,6 +117,9 @@ namespace Soltebex.Tests
                 ((ComboBox)typeof(Soltebex.Controls.ReportViewer).GetField("cmbReportType", flags).GetValue(form.reportViewer)).SelectedIndex = 3;
                 // The window turns on the frame around the step clicked in the pulsation graph.
                 Assert.True(form.pulsationsGraph.DrawSelectedStageFrame);
+                // Each step takes one unit and the axis holds them all, the last one too.
+                var curve = form.pulsationsGraph.GraphPane.CurveList[0];
+                Assert.InRange(curve.Points[curve.Points.Count - 1].X, 1.5, form.pulsationsGraph.GraphPane.XAxis.Scale.Max);
 
                 // The arrow key moves to a row of the second day: the morning block is rebuilt for that day.
                 form.cmbDay.SelectedIndex = 2;

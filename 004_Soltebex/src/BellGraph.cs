@@ -25,6 +25,7 @@ namespace Soltebex
 			{
 				if( components != null )
 					components.Dispose();
+				Session = null;
 			}
 			base.Dispose( disposing );
 		}

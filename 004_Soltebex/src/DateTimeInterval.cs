@@ -26,8 +26,8 @@ namespace Soltebex
     public bool IsContains(DateTime time)
     {
       // Both ends are inclusive: a time equal to Start or End counts as contained.
-      return (this.start.ToBinary() <= time.ToBinary()) &&
-        !(time.ToBinary() > this.end.ToBinary());
+      return (this.start <= time) &&
+        !(time > this.end);
     }
 
     public override string ToString()

@@ -118,11 +118,9 @@ namespace Soltebex
                     foreach (MonitoringSession s in patient.Sessions)
                     {
                         TimeSpan ts = s.DateTime.Subtract(dt);
-                        // Only the minutes component of the difference is tested, not the whole
-                        // span. A session 2 h 00 min away, or a full day away, also gives Minutes
-                        // == 0, and so does any gap under one minute. The first session in list
-                        // order that passes is taken.
-                        if (ts.Minutes == 0)
+                        // The whole span is tested: any gap under one minute matches. The first
+                        // session in list order that passes is taken.
+                        if ((int)ts.TotalMinutes == 0)
                         {
                             session = s;
                             break;

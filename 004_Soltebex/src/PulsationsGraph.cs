@@ -80,7 +80,7 @@ namespace Soltebex
       if (!drawSelectedStageFrame)
         return;
 
-      Measurement msr = session.ActiveMeasurement;
+      Measurement msr = session == null ? null : session.ActiveMeasurement;
       if (msr == null || msr.PulsationsStages.Count == 0)
         return;
 
@@ -92,8 +92,9 @@ namespace Soltebex
       int right = (int)(left + barWidth) + 1;
       int top = (int)chartRect.Top;
       int bottom = (int)chartRect.Bottom - 1;
-      e.Graphics.DrawRectangle(new Pen(Color.Green, 2),
-        left + 1, top + 1, right - left, bottom - top);
+      using (Pen pen = new Pen(Color.Green, 2))
+        e.Graphics.DrawRectangle(pen,
+          left + 1, top + 1, right - left, bottom - top);
     }
 
     protected override void OnMouseDown(MouseEventArgs e)
@@ -165,7 +166,7 @@ namespace Soltebex
       if (measure.PulsationsStages.Count > 1)
       {
         pane.XAxis.Scale.Min = 0;
-        pane.XAxis.Scale.Max = measure.PulsationsStages.Count - 1;
+        pane.XAxis.Scale.Max = measure.PulsationsStages.Count;
       }
       // Explicit bounds turn off auto scaling for them, so AxisChange keeps them.
       pane.YAxis.Scale.Min = min;

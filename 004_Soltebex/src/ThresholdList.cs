@@ -143,15 +143,11 @@ namespace Soltebex
 
 			// СУИ САД
 			this.AddThreshold(int.MinValue, false, 10, true, ParameterDeviation.Normal, ParameterType.SUPSAD, DayTime.Round);
-			// The upper range has an inclusive lower bound while the normal range is also
-			// inclusive at 10, so 10 matches both; the Normal entry is found first because it was
-			// added first.
-			this.AddThreshold(10, true, int.MaxValue, false, ParameterDeviation.Higher, ParameterType.SUPSAD, DayTime.Round);
+			this.AddThreshold(10, false, int.MaxValue, false, ParameterDeviation.Higher, ParameterType.SUPSAD, DayTime.Round);
 
 			// СУИ ДАД
 			this.AddThreshold(int.MinValue, false, 6, true, ParameterDeviation.Normal, ParameterType.SUPDAD, DayTime.Round);
-			// Value 6 lies in both ranges; insertion order makes it Normal.
-			this.AddThreshold(6, true, int.MaxValue, false, ParameterDeviation.Higher, ParameterType.SUPDAD, DayTime.Round);
+			this.AddThreshold(6, false, int.MaxValue, false, ParameterDeviation.Higher, ParameterType.SUPDAD, DayTime.Round);
 
 			// СНС САД
 			this.AddThreshold(int.MinValue, false, 0, false, ParameterDeviation.Lowered, ParameterType.SNSSAD, DayTime.Round);

@@ -136,6 +136,7 @@ namespace Soltebex.Controls
                 this.thresholds = form.Value.Clone();
                 this.changed = true;
             }
+            form.Dispose();
         }
 
         private void btnEditThresholds_Click(object sender, EventArgs e)
@@ -148,6 +149,7 @@ namespace Soltebex.Controls
             {
                 changed = true;
             }
+            form.Dispose();
         }
 
         void OnChanged(object sender, EventArgs args)
@@ -164,6 +166,7 @@ namespace Soltebex.Controls
                 this.hypotensionThresholds = form.Value.Clone();
                 this.changed = true;
             }
+            form.Dispose();
         }
 
         private void btnEditHypotensionThresholds_Click(object sender, EventArgs e)
@@ -174,6 +177,7 @@ namespace Soltebex.Controls
             {
                 changed = true;
             }
+            form.Dispose();
         }
 
     }

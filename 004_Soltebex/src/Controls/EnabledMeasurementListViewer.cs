@@ -140,8 +140,8 @@ namespace Soltebex.Controls
             Measurement meas = session.FindMeasurement(number);
             // The reading is not removed from the session. It is marked through its Error field,
             // and another reading is made active.
-            session.ActiveMeasurement = session.FindFirstActiveMeasurement();
             meas.Error = MeasureError.UserDeleted;
+            session.ActiveMeasurement = session.FindFirstActiveMeasurement();
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace Soltebex.Controls
 				else
 				{
 					element = null;
-					Invalidate();
+					panelView.Invalidate();
 				}
 			}
 		}

@@ -44,13 +44,13 @@ namespace Soltebex.Report
             float daydad = daySessions.GetAverage(ParameterType.SAD).SAD;
             float nightdad = nightSessions.GetAverage(ParameterType.SAD).SAD;
             // Percentage drop rounded half up: day 130, night 117 gives 13 / 130 * 100 + 0.5 =
-            // 10.5, truncated to 10. A zero day average divides by zero in float and the int cast
-            // of the result is undefined.
+            // 10.5, truncated to 10. Without day or night readings there is no drop to show.
             int snssad = (int)((100*(daydad - nightdad))/daydad+0.5f);
+            bool enough = daySessions.Count > 0 && nightSessions.Count > 0;
     
             ReportTableRow row = table.AddRow();
             row.Cells[0].Content = new TextElement("СНССАД, %", cellFont, Color.Black, Align.Left);
-            row.Cells[1].Content = new TextElement(GetDesc(snssad, ParameterType.SNSSAD), cellFont, Color.Black, Align.Left);
+            row.Cells[1].Content = new TextElement(enough ? GetDesc(snssad, ParameterType.SNSSAD) : "недостаточно измерений", cellFont, Color.Black, Align.Left);
 
             float dayddad = daySessions.GetAverage(ParameterType.DAD).DAD;
             float nightddad = nightSessions.GetAverage(ParameterType.DAD).DAD;
@@ -58,7 +58,7 @@ namespace Soltebex.Report
 
             row = table.AddRow();
             row.Cells[0].Content = new TextElement("СНСДАД, %", cellFont, Color.Black, Align.Left);
-            row.Cells[1].Content = new TextElement(GetDesc(snsddad, ParameterType.SNSDAD), cellFont, Color.Black, Align.Left);
+            row.Cells[1].Content = new TextElement(enough ? GetDesc(snsddad, ParameterType.SNSDAD) : "недостаточно измерений", cellFont, Color.Black, Align.Left);
         }
 
         private string GetDesc(int value, ParameterType parameter)
