@@ -372,8 +372,8 @@ namespace JalneVia
         /// <summary>
         /// Shows the bar only when the rows plus the title don't fit. Maximum adds LargeChange back
         /// because a scrollbar's Value only reaches Maximum - LargeChange + 1. Example: with 40
-        /// rows, a client height of 200 and rowHeight 20, LargeChange is 10 and Maximum is 40 - 10
-        /// + 10 = 40.
+        /// rows, a client height of 200, rowHeight 20 and the title shown, LargeChange is the 9 rows
+        /// below the title and Maximum is 40 - 10 + 9 = 39.
         /// </summary>
         private void SetScrollBar()
         {
@@ -385,7 +385,7 @@ namespace JalneVia
 
             if ((this.rows.Count + titleCount) * this.rowHeight > this.ClientSize.Height)
             {
-                this.vScroll.LargeChange = this.ClientSize.Height / this.rowHeight;
+                this.vScroll.LargeChange = Math.Max(0, this.ClientSize.Height / this.rowHeight - titleCount);
                 this.vScroll.Maximum = this.rows.Count - this.ClientSize.Height / this.rowHeight + this.vScroll.LargeChange;
                 this.vScroll.Visible = true;
             }
