@@ -135,6 +135,21 @@ namespace Soltebex.Tests
         }
 
         [Fact]
+        public void StartWithAFileAndADateOpensTheSessionOfThatMinuteOnly()
+        {
+            string path = WritePatientFile();
+            MethodInfo main = typeof(MainForm).Assembly.GetType("Soltebex.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+
+            // Two hours after the session's start: a message and no window.
+            List<string> messages = ClickAndCollectMessages(() => main.Invoke(null, new object[] { new[] { path, "2024-03-05 12:00" } }));
+            Assert.StartsWith("Данные мониторирования на ", Assert.Single(messages));
+            Assert.Null(Env.MainForm);
+
+            Assert.Empty(ClickAndCollectMessages(() => main.Invoke(null, new object[] { new[] { path, "2024-03-05 10:00" } })));
+            Assert.Contains("05.03.2024 10:00", Env.MainForm.Text);
+        }
+
+        [Fact]
         public void ImportWizardGoesPatientFileImportAndRefusesEmptyChoices()
         {
             string path = WritePatientFile();
@@ -151,18 +166,18 @@ namespace Soltebex.Tests
                 // No patient chosen: the wizard stays on the first step.
                 int chosen = patients.lstPatients.SelectedIndex;
                 patients.lstPatients.SelectedIndex = -1;
-                Assert.Equal(new[] { "Пациент не выбран" }, ClickAndCollectMessages(wizard.btnNext));
+                Assert.Equal(new[] { "Пациент не выбран" }, ClickAndCollectMessages(wizard.btnNext.PerformClick));
                 Assert.Equal(0, wizard.Step);
 
                 patients.lstPatients.SelectedIndex = chosen;
-                Assert.Empty(ClickAndCollectMessages(wizard.btnNext));
+                Assert.Empty(ClickAndCollectMessages(wizard.btnNext.PerformClick));
                 Assert.Equal(1, wizard.Step);
                 Assert.False(wizard.btnNext.Enabled);
                 SelectFileControl file = wizard.Controls.Find("pnlContent", true)[0].Controls.OfType<SelectFileControl>().Single();
 
-                Assert.Equal(new[] { "Файл не выбран" }, ClickAndCollectMessages(wizard.btnFinish));
+                Assert.Equal(new[] { "Файл не выбран" }, ClickAndCollectMessages(wizard.btnFinish.PerformClick));
                 file.FileName = Path.Combine(dir, "absent.rpt");
-                Assert.Equal(new[] { "Файл не существует" }, ClickAndCollectMessages(wizard.btnFinish));
+                Assert.Equal(new[] { "Файл не существует" }, ClickAndCollectMessages(wizard.btnFinish.PerformClick));
                 Assert.True(wizard.Visible);
 
                 // Back keeps the chosen patient; the import adds the session and saves the patient.
@@ -171,7 +186,7 @@ namespace Soltebex.Tests
                 Assert.Same(patient, patients.Patient);
                 wizard.btnNext.PerformClick();
                 file.FileName = rpt;
-                Assert.Empty(ClickAndCollectMessages(wizard.btnFinish));
+                Assert.Empty(ClickAndCollectMessages(wizard.btnFinish.PerformClick));
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
                 Assert.Same(patient, wizard.patient);
                 Assert.Contains(wizard.session, patient.Sessions);
@@ -179,8 +194,8 @@ namespace Soltebex.Tests
             Assert.Equal(2, Patient.FromFile(path).Sessions.Count);
         }
 
-        /// <summary>Clicks the button, closing and collecting every message box it opens.</summary>
-        private static List<string> ClickAndCollectMessages(Button button)
+        /// <summary>Clicks (or starts), closing and collecting every message box it opens and closing the main window it runs.</summary>
+        private static List<string> ClickAndCollectMessages(Action click)
         {
             List<string> messages = new List<string>();
             Timer timer = new Timer { Interval = 50 };
@@ -194,10 +209,12 @@ namespace Soltebex.Tests
                         messages.Add((string)text.GetValue(f));
                         f.Close();
                     }
+                    else if (f is MainForm)
+                        f.Close();
                 }
             };
             timer.Start();
-            button.PerformClick();
+            click();
             timer.Stop();
             timer.Dispose();
             return messages;
